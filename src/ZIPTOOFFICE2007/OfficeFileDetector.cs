@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+
+namespace ZIPTOOFFICE2007
+{
+    public class OfficeFileDetector
+    {
+        /// <summary>
+        /// Always returns null.
+        /// </summary>
+        public string CheckZip(string path)
+        {
+            string filetype = null;
+            return filetype;
+        }
+
+        public string CheckZip2(string path)
+        {
+            string filetype = null;
+            try
+            {
+                using (Ionic.Zip.ZipFile zf = Ionic.Zip.ZipFile.Read(path))
+                {
+                    foreach (Ionic.Zip.ZipEntry entr in zf)
+                    {
+                        // The first entry whose name contains a marker folder decides the type.
+                        // Contains matches the folder anywhere in the path.
+                        if (entr.FileName.Contains("word/")) return "docx";
+                        if (entr.FileName.Contains("xl/")) return "xlsx";
+                        if (entr.FileName.Contains("ppt/")) return "pptx";
+                    }
+                }
+            }
+            catch (Exception) { }
+            // Null means the zip could not be read or no entry held a marker.
+            return filetype;
+        }
+
+        public string SetZipTrueSize(string path)
+        {
+            byte[] buffer = new byte[1000000];
+            FileStream fs2 = new FileStream(path, FileMode.Open, FileAccess.Read);
+            FileStream fs3 = new FileStream(path + "cut", FileMode.Create, FileAccess.Write);
+
+            try
+            {
+                int length = (int)fs2.Length;
+                int readsize;
+                // Each chunk of up to 1,000,000 bytes is scanned and cut on its own.
+                while ((readsize = fs2.Read(buffer, 0, 1000000)) > 0)
+                {
+                    //查看所有EOCD的数据有多长，截去多余部分
+                    int ipoint = 21;//到这里EOCD就有21长度数据，超过这段就是后面数据
+                    // The search looks for the end-of-central-directory signature 50 4B 05 06 at i
+                    // - 22. It starts at 22 and runs to readsize, so every index it reads stays
+                    // inside the bytes read.
+                    int i = 22;
+                    for (; i <= readsize; i++)
+                    {
+                        ipoint++;
+                        if (buffer[i - 22] == 0x50 && buffer[i - 21] == 0x4B
+                            && buffer[i - 20] == 0x05 && buffer[i - 19] == 0x06)
+                        {
+                            break;
+                        }
+                    }
+                    // ipoint ends equal to i, so when the signature starts at offset 100 this
+                    // writes 122 bytes: the 22-byte fixed end record, without any archive comment.
+                    // With no signature, ipoint is readsize + 1 and the whole chunk is written.
+                    fs3.Write(buffer, 0, Math.Min(ipoint, readsize));
+                }
+            }
+            finally
+            {
+                fs2.Close();
+                fs3.Close();
+                // This runs even when copying fails, so the original file is always replaced by
+                // whatever was written to the "cut" file.
+                File.Delete(path);
+                File.Move(path + "cut", path);
+            }
+            return path;
+        }
+        
+        public string CheckOLEType(string filepath)
+        {
+            //默认OLE2
+            string returnstr = "OLE2";
+            //创建一个字节数组，数组长度为512
+            byte[] buffers = new byte[512];
+            //创建一个字节数组，数组长度为250000
+            byte[] buffer = new byte[250000];
+            try
+            {
+                //创建一个文件流，并以指定的文件路径打开文件
+                FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
+                //读取
+                int Offset = fs.Read(buffers, 0, 512);
+                //获取OLE文件的datablock大小
+                //相当于 switch (sector_power) {case 9 size=512;break; case 12 size=4096;}
+                //sector_power是buffer[30]，一般为9或者12
+                int DataBlockSize = 1 << buffers[30];
+                //获取根目录开始的偏移位置
+                //512 + 目录起始扇区号(buffers[48]+buffers[49]*256) * 扇区大小
+                int BeginOffset = 512 + (buffers[48] + buffers[49] * 256) * DataBlockSize;
+                //定位文件流
+                fs.Seek(BeginOffset, SeekOrigin.Begin);
+                //把文件只读出250000，OLE文件究竟识别多少个类型不知道，我一般读到250000，如果文件少于250000就读文件大小
+                if ((fs.Length - BeginOffset) < 250000) Offset = fs.Read(buffer, 0, (int)fs.Length - BeginOffset);
+                else Offset = fs.Read(buffer, 0, 250000);
+                //关闭文件流
+                fs.Close();
+
+                //检查前8个目录项，每项128字节
+                for (int i = 0; i < 8; i++)
+                {
+                    //目录项第64字节为文件名的字节长度
+                    int wordlength = buffer[64 + i * 128];
+                    // Each character comes from the low byte of a two-byte name unit. Only the
+                    // first 8 directory entries are checked.
+                    string filename = "";
+                    //文件名为双字节编码，每两个字节取一个字符
+                    for (int j = 0; j < wordlength / 2; j++)
+                        filename = filename + (char)(buffer[128 * i + j * 2]);
+                    //判断文件名
+                    if (filename.Contains("Workbook")) return "XLS";
+                    else if (filename.Contains("WordDocument")) return "DOC";
+                    else if (filename.Contains("PowerPoint Document")) return "PPT";
+                    else if (filename.Contains("VisioDocument")) return "VSD";
+                }
+            }
+            catch
+            {
+            }
+            // "OLE2" is returned when no known stream name is found or any step throws.
+            return returnstr;
+        }
+    }
+}
