@@ -352,10 +352,9 @@ namespace WindowsApplication1
 			}
 			if (correct == true)
 			{
-				// last_offset is the disk offset just past the buffer being scanned, so the buffer
-				// starts at last_offset-5120000. Example: last_offset 10240000 and buffer_position
-				// 1024 give (5120000+1024)/512 = sector 10002.
-				ulong sector = (ulong)(last_offset-5120000+(long)buffer_position)/512;
+				// last_offset is the disk offset where the buffer being scanned starts. Example:
+				// last_offset 5120000 and buffer_position 1024 give (5120000+1024)/512 = sector 10002.
+				ulong sector = (ulong)(last_offset+(long)buffer_position)/512;
 				x.startposition = sector;
 				x.type_index = filetype_index;
 
@@ -610,10 +609,10 @@ namespace WindowsApplication1
 				{
 					Thread.Sleep(5);
 				}
-				// Records the end offset of the buffer about to be scanned, which ScanFileType
-				// uses to turn positions into sectors. The swap happens only after the scanner has
-				// finished and the reader has filled the other buffer.
-				last_offset = d_offset;
+				// Records the start offset of the buffer about to be scanned (the last one may be
+				// short), which ScanFileType uses to turn positions into sectors. The swap happens
+				// only after the scanner has finished and the reader has filled the other buffer.
+				last_offset = d_offset-m_bytesRead;
 				if (actual_buffer == 2)
 					actual_buffer = 1;
 				else

@@ -98,7 +98,7 @@ namespace WindowsApplication1
 					// not ready, -1 is cast to a huge ulong and the check passes. Answering Yes
 					// re-checks the same condition, so the prompt repeats until space is freed or
 					// No is chosen.
-					while ((ulong)(this.GetTotalFreeSpace(this.selectedpath.Substring(0, 3)) / 512) < found.size)
+					while ((ulong)this.GetTotalFreeSpace(this.selectedpath.Substring(0, 3)) / 512 < found.size)
 					{
 						DialogResult Answer = DialogResult.None;
 
@@ -147,10 +147,8 @@ namespace WindowsApplication1
 					if (typ.extension == "OLE2")
 					{
 						string newtype = null;
-						// The path checked here is selectedpath\description\name, not the
-						// selectedpath\name written above. The two match only when a file already
-						// sits at that location.
-						newtype = OfficeChecker.CheckOLEType(selectedpath + "\\" + typ.description + "\\" + labeltext);
+						// Checks the file just written, selectedpath\name.
+						newtype = OfficeChecker.CheckOLEType(selectedpath + "\\" + labeltext);
 						if (newtype != "OLE2")
 						{
 							string targetdir = "Office - Unknown";
@@ -165,14 +163,14 @@ namespace WindowsApplication1
 							}
 							// Renamed files are named by their start sector plus the detected
 							// type, so distinct finds never share a name.
-							System.IO.File.Move(selectedpath + "\\" + typ.description + "\\" + labeltext, selectedpath + "\\" + targetdir + "\\" + found.startposition + "." + newtype);
+							System.IO.File.Move(selectedpath + "\\" + labeltext, selectedpath + "\\" + targetdir + "\\" + found.startposition + "." + newtype);
 						}
 					}
 
 					if (typ.extension == "ZIP")
 					{
 						string newtype = null;
-						newtype = OfficeChecker.CheckZip2(selectedpath + "\\" + typ.description + "\\" + labeltext);
+						newtype = OfficeChecker.CheckZip2(selectedpath + "\\" + labeltext);
 						if (newtype != null)
 						{
 							string targetdir = "Office 2007 - Unknown";
@@ -184,7 +182,7 @@ namespace WindowsApplication1
 							{
 								Directory.CreateDirectory(selectedpath + "\\" + targetdir);
 							}
-							System.IO.File.Move(selectedpath + "\\" + typ.description + "\\" + labeltext, selectedpath + "\\" + targetdir + "\\" + found.startposition + "." + newtype);
+							System.IO.File.Move(selectedpath + "\\" + labeltext, selectedpath + "\\" + targetdir + "\\" + found.startposition + "." + newtype);
 
 						}
 					}
@@ -209,7 +207,7 @@ namespace WindowsApplication1
 					progressBar1.Value = progressBar1.Maximum;
 				});
 
-				button2.Invoke((MethodInvoker)delegate
+				this.Invoke((MethodInvoker)delegate
 				{
 					button2.Visible = true;
 				});
