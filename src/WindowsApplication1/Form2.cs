@@ -599,7 +599,7 @@ namespace WindowsApplication1
 			//The three threads must run at the same time
 			//When the buffer being readed is ready, scan begins
 			//and when the buffer being scanned is finished, reading begins
-			while(!eof)
+			while(true)
 			{
 				while (!scan_ready)
 				{
@@ -609,6 +609,10 @@ namespace WindowsApplication1
 				{
 					Thread.Sleep(5);
 				}
+				// At the end no new buffer comes: stop once the last one is scanned, rather than
+				// swapping back to a buffer already scanned.
+				if (!buffer_ready)
+					break;
 				// Records the start offset of the buffer about to be scanned (the last one may be
 				// short), which ScanFileType uses to turn positions into sectors. The swap happens
 				// only after the scanner has finished and the reader has filled the other buffer.
