@@ -68,11 +68,12 @@ namespace WindowsApplication1
 		public void Size_files()
 		{
 			ArrayList kept = new ArrayList();
+			ulong drive_end = ((ulong)selected.DriveSize+511)/512;
 			for (int i = 0; i < files_found.Count; i++)
 			{
 				file_found x = (file_found)files_found[i];
 				filetype f = (filetype)filetypes[x.type_index];
-				ulong end = ((ulong)selected.DriveSize+511)/512;
+				ulong end = drive_end;
 				if (i+1 < files_found.Count)
 					end = ((file_found)files_found[i+1]).startposition;
 				x.size = Math.Min(end-x.startposition, f.max_filesize/512);
@@ -92,11 +93,6 @@ namespace WindowsApplication1
 		private void Search_Result_Shown(object sender, System.EventArgs e)
 		{
 			Size_files();
-			foreach (filetype f in filetypes)
-			{
-				f.detected_files = 0;
-				f.detected_total_size = 0;
-			}
 			foreach (file_found x in files_found)
 			{
 				filetype f = (filetype)filetypes[x.type_index];
