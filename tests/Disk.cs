@@ -22,14 +22,14 @@ public static class Disk
 		return ms.ToArray();
 	}
 
-	// An OLE2 file with 512-byte sectors whose first directory entry is named name.
-	public static byte[] Ole2(string name)
+	// An OLE2 file with 2^power-byte sectors whose first directory entry is named name.
+	public static byte[] Ole2(string name, int power = 9)
 	{
-		byte[] b = new byte[1024];
+		byte[] b = new byte[2 << power];
 		new byte[] {0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1}.CopyTo(b, 0);
-		b[30] = 9;
-		Encoding.Unicode.GetBytes(name).CopyTo(b, 512);
-		b[512+64] = (byte)(name.Length*2+2);
+		b[30] = (byte)power;
+		Encoding.Unicode.GetBytes(name).CopyTo(b, 1 << power);
+		b[(1 << power)+64] = (byte)(name.Length*2+2);
 		return b;
 	}
 

@@ -16,6 +16,7 @@ public class OfficeFileDetectorTests
 	{
 		OfficeFileDetector d = new OfficeFileDetector();
 		Assert.Equal("XLS", d.CheckOLEType(Write(Disk.Ole2("Workbook"))));
+		Assert.Equal("DOC", d.CheckOLEType(Write(Disk.Ole2("WordDocument", 12))));
 		Assert.Equal("OLE2", d.CheckOLEType(Write(Disk.Ole2("Contents"))));
 	}
 
@@ -30,7 +31,16 @@ public class OfficeFileDetectorTests
 	[Fact]
 	public void SetZipTrueSize_cuts_the_bytes_after_the_end_record()
 	{
-		byte[] zip = Disk.Zip("xl/workbook.xml");
+		// Over a megabyte, and holding a stored archive whose end record is not this one's.
+		MemoryStream ms = new MemoryStream();
+		using (Ionic.Zip.ZipFile z = new Ionic.Zip.ZipFile())
+		{
+			z.CompressionLevel = Ionic.Zlib.CompressionLevel.None;
+			z.AddEntry("xl/embeddings/inner.zip", Disk.Zip("xl/workbook.xml"));
+			z.AddEntry("xl/media/image1.bin", new byte[1500000]);
+			z.Save(ms);
+		}
+		byte[] zip = ms.ToArray();
 		string path = Write(zip);
 		File.AppendAllText(path, new string('x', 1000));
 		new OfficeFileDetector().SetZipTrueSize(path);

@@ -25,6 +25,8 @@ public class SaveTests
 		byte[] docx = Disk.Zip("word/document.xml");
 		Form2 scan = Disk.Scan(Disk.Image(jpg, gif, png, doc, docx), true, false);
 		string dir = Path.GetDirectoryName(Disk.Temp("x"));
+		// A longer file of the same name from an earlier run is replaced, not overwritten in part.
+		File.WriteAllBytes(dir + "/Picture0.JPG", new byte[jpg.Length*2]);
 		SaveFiles save = scan.Result.Save(dir);
 		Disk.Wait(() => save.Save_Thread != null && !save.Save_Thread.IsAlive);
 		Same(jpg, dir + "/Picture0.JPG");

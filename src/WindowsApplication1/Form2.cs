@@ -555,7 +555,7 @@ namespace WindowsApplication1
 			{
 				if (display_counter > 20)
 				{
-					display_counter = 0;
+					display_counter = 1;
 				}
 				// Controls are updated through Invoke because this runs off the UI thread.
 				label1.Invoke(new setlabel(Display_Label1));
@@ -672,11 +672,14 @@ namespace WindowsApplication1
 		private void Form2_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
 
-			// Stops all worker threads so none keeps running after the window closes.
+			// Stops all worker threads so none keeps running after the window closes, and closes
+			// the drive once the reader has stopped.
 			display.Abort();
 			sourceread.Abort();
 			sourcescan.Abort();
 			scan.Abort();
+			sourceread.Join();
+			DIO.Close();
 		}
 
 

@@ -78,6 +78,7 @@ namespace WindowsApplication1
 			uint r;
 			ulong s;
 			int t;
+			FileStream fs = null;
 			currentsize=0;
 			for (int i=0;i<to_save.Count;i++)
 			{
@@ -116,7 +117,7 @@ namespace WindowsApplication1
 					if (cancel)
 					break;
 
-					FileStream fs = File.OpenWrite(selectedpath + "\\" + labeltext);
+					fs = File.Create(selectedpath + "\\" + labeltext);
 					r = 1;
 					s = 00;
 					// Copies found.size * 512 bytes starting at sector startposition. The loop
@@ -190,6 +191,8 @@ namespace WindowsApplication1
 				}
 				catch (Exception mex)
 				{
+					if (fs != null)
+						fs.Close();
 					// The message box is shown on the worker thread. It blocks only this file, and
 					// the loop then moves on to the next one.
 					System.Windows.Forms.MessageBox.Show(mex.ToString());

@@ -38,28 +38,32 @@ namespace ZIPTOOFFICE2007
 
         public string SetZipTrueSize(string path)
         {
-            byte[] buffer = new byte[1000000];
+            byte[] buffer = new byte[new FileInfo(path).Length];
             FileStream fs2 = new FileStream(path, FileMode.Open, FileAccess.Read);
-            FileStream fs3 = new FileStream(path + "cut", FileMode.Create, FileAccess.Write);
+            FileStream fs3 = null;
 
             try
             {
+                fs3 = new FileStream(path + "cut", FileMode.Create, FileAccess.Write);
                 int length = (int)fs2.Length;
                 int readsize;
-                // Each chunk of up to 1,000,000 bytes is scanned and cut on its own.
-                while ((readsize = fs2.Read(buffer, 0, 1000000)) > 0)
+                // The whole file is read at once, so a signature is never split and positions
+                // count from the start of the archive.
+                while ((readsize = fs2.Read(buffer, 0, length)) > 0)
                 {
                     //查看所有EOCD的数据有多长，截去多余部分
                     int ipoint = 21;//到这里EOCD就有21长度数据，超过这段就是后面数据
                     // The search looks for the end-of-central-directory signature 50 4B 05 06 at i
                     // - 22. It starts at 22 and runs to readsize, so every index it reads stays
-                    // inside the bytes read.
+                    // inside the bytes read. The end record's central directory size and offset add
+                    // up to its own position, which tells it from the same bytes in entry data.
                     int i = 22;
                     for (; i <= readsize; i++)
                     {
                         ipoint++;
                         if (buffer[i - 22] == 0x50 && buffer[i - 21] == 0x4B
-                            && buffer[i - 20] == 0x05 && buffer[i - 19] == 0x06)
+                            && buffer[i - 20] == 0x05 && buffer[i - 19] == 0x06
+                            && (long)BitConverter.ToUInt32(buffer, i - 10) + BitConverter.ToUInt32(buffer, i - 6) == i - 22)
                         {
                             break;
                         }
@@ -73,12 +77,12 @@ namespace ZIPTOOFFICE2007
             finally
             {
                 fs2.Close();
-                fs3.Close();
-                // This runs even when copying fails, so the original file is always replaced by
-                // whatever was written to the "cut" file.
-                File.Delete(path);
-                File.Move(path + "cut", path);
+                if (fs3 != null)
+                    fs3.Close();
             }
+            // Reached only when the copy is complete, so a failed copy leaves the original.
+            File.Delete(path);
+            File.Move(path + "cut", path);
             return path;
         }
         
@@ -90,10 +94,11 @@ namespace ZIPTOOFFICE2007
             byte[] buffers = new byte[512];
             //创建一个字节数组，数组长度为250000
             byte[] buffer = new byte[250000];
+            FileStream fs = null;
             try
             {
                 //创建一个文件流，并以指定的文件路径打开文件
-                FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
+                fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
                 //读取
                 int Offset = fs.Read(buffers, 0, 512);
                 //获取OLE文件的datablock大小
@@ -101,8 +106,8 @@ namespace ZIPTOOFFICE2007
                 //sector_power是buffer[30]，一般为9或者12
                 int DataBlockSize = 1 << buffers[30];
                 //获取根目录开始的偏移位置
-                //512 + 目录起始扇区号(buffers[48]+buffers[49]*256) * 扇区大小
-                int BeginOffset = 512 + (buffers[48] + buffers[49] * 256) * DataBlockSize;
+                //(目录起始扇区号(buffers[48]起的4字节) + 1) * 扇区大小，文件头占第一个扇区
+                int BeginOffset = (BitConverter.ToInt32(buffers, 48) + 1) * DataBlockSize;
                 //定位文件流
                 fs.Seek(BeginOffset, SeekOrigin.Begin);
                 //把文件只读出250000，OLE文件究竟识别多少个类型不知道，我一般读到250000，如果文件少于250000就读文件大小
@@ -131,6 +136,8 @@ namespace ZIPTOOFFICE2007
             }
             catch
             {
+                if (fs != null)
+                    fs.Close();
             }
             // "OLE2" is returned when no known stream name is found or any step throws.
             return returnstr;
