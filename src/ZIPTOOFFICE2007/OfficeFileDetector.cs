@@ -38,7 +38,6 @@ namespace ZIPTOOFFICE2007
 
         public string SetZipTrueSize(string path)
         {
-            byte[] buffer = new byte[new FileInfo(path).Length];
             FileStream fs2 = new FileStream(path, FileMode.Open, FileAccess.Read);
             FileStream fs3 = null;
 
@@ -46,6 +45,7 @@ namespace ZIPTOOFFICE2007
             {
                 fs3 = new FileStream(path + "cut", FileMode.Create, FileAccess.Write);
                 int length = (int)fs2.Length;
+                byte[] buffer = new byte[length];
                 int readsize;
                 // The whole file is read at once, so a signature is never split and positions
                 // count from the start of the archive.
