@@ -169,16 +169,16 @@ namespace WindowsApplication1
 		/// <summary>
 		/// The first byte is taken as the high-order byte. Example: 02 80 gives 2*256+128 = 640.
 		/// </summary>
-		private int ReadLittleEndianInt16()
+		private int ReadBigEndianInt16()
 		{
-			byte lower_byte = Buffer_ReadByte();
 			byte higher_byte = Buffer_ReadByte();
-			return (lower_byte*256)+higher_byte;
+			byte lower_byte = Buffer_ReadByte();
+			return (higher_byte*256)+lower_byte;
 		}
 		/// <summary>
 		/// The first byte is taken as the low-order byte. Example: 80 02 gives 640.
 		/// </summary>
-		private int ReadLittleEndianInt16_2()
+		private int ReadLittleEndianInt16()
 		{
 			byte lower_byte = Buffer_ReadByte();
 			byte higher_byte = Buffer_ReadByte();
@@ -189,13 +189,13 @@ namespace WindowsApplication1
 		/// Skips the two high bytes of a 4-byte field and takes the last two with the first as
 		/// high. Example: 00 00 02 80 gives 640. Values of 65536 or more lose their top bytes.
 		/// </summary>
-		private int ReadLittleEndianInt32()
+		private int ReadBigEndianInt32()
 		{
 			Buffer_ReadByte();
 			Buffer_ReadByte();
-			byte lower_byte = Buffer_ReadByte();
 			byte higher_byte = Buffer_ReadByte();
-			return (lower_byte*256)+higher_byte;
+			byte lower_byte = Buffer_ReadByte();
+			return (higher_byte*256)+lower_byte;
 		}
 		private Size DecodeJfif()
 		{
@@ -212,8 +212,8 @@ namespace WindowsApplication1
 					Buffer_ReadByte(); //block lenght
 					Buffer_ReadByte(); //block lenght
 					Buffer_ReadByte(); //precission
-					int height = ReadLittleEndianInt16();
-					int width = ReadLittleEndianInt16();
+					int height = ReadBigEndianInt16();
+					int width = ReadBigEndianInt16();
 					return new Size(width, height);
 				}
 				lb = b;
@@ -231,8 +231,8 @@ namespace WindowsApplication1
 			Buffer_ReadByte();
 			Buffer_ReadByte();
 			Buffer_ReadByte();
-			int width = ReadLittleEndianInt16_2();
-			int height = ReadLittleEndianInt16_2();
+			int width = ReadLittleEndianInt16();
+			int height = ReadLittleEndianInt16();
 			return new Size(width, height);
 		}
 		private Size DecodePng()
@@ -254,8 +254,8 @@ namespace WindowsApplication1
 			Buffer_ReadByte();//21 48
 			Buffer_ReadByte();//22 44
 			Buffer_ReadByte();//23 52
-			int width = ReadLittleEndianInt32();
-			int height = ReadLittleEndianInt32();
+			int width = ReadBigEndianInt32();
+			int height = ReadBigEndianInt32();
 			return new Size(width, height);
 
 		}
