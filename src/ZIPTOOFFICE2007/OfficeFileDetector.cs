@@ -91,7 +91,7 @@ namespace ZIPTOOFFICE2007
             //默认OLE2
             string returnstr = "OLE2";
             //创建一个字节数组，数组长度为512
-            byte[] buffers = new byte[512];
+            byte[] header = new byte[512];
             //创建一个字节数组，数组长度为250000
             byte[] buffer = new byte[250000];
             FileStream fs = null;
@@ -100,19 +100,19 @@ namespace ZIPTOOFFICE2007
                 //创建一个文件流，并以指定的文件路径打开文件
                 fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
                 //读取
-                int Offset = fs.Read(buffers, 0, 512);
+                fs.Read(header, 0, 512);
                 //获取OLE文件的datablock大小
                 //相当于 switch (sector_power) {case 9 size=512;break; case 12 size=4096;}
-                //sector_power是buffer[30]，一般为9或者12
-                int DataBlockSize = 1 << buffers[30];
+                //sector_power是header[30]，一般为9或者12
+                int DataBlockSize = 1 << header[30];
                 //获取根目录开始的偏移位置
-                //(目录起始扇区号(buffers[48]起的4字节) + 1) * 扇区大小，文件头占第一个扇区
-                int BeginOffset = (BitConverter.ToInt32(buffers, 48) + 1) * DataBlockSize;
+                //(目录起始扇区号(header[48]起的4字节) + 1) * 扇区大小，文件头占第一个扇区
+                int BeginOffset = (BitConverter.ToInt32(header, 48) + 1) * DataBlockSize;
                 //定位文件流
                 fs.Seek(BeginOffset, SeekOrigin.Begin);
                 //把文件只读出250000，OLE文件究竟识别多少个类型不知道，我一般读到250000，如果文件少于250000就读文件大小
-                if ((fs.Length - BeginOffset) < 250000) Offset = fs.Read(buffer, 0, (int)fs.Length - BeginOffset);
-                else Offset = fs.Read(buffer, 0, 250000);
+                if ((fs.Length - BeginOffset) < 250000) fs.Read(buffer, 0, (int)fs.Length - BeginOffset);
+                else fs.Read(buffer, 0, 250000);
                 //关闭文件流
                 fs.Close();
 
