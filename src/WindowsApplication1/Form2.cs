@@ -117,7 +117,7 @@ namespace WindowsApplication1
 
 		public void Fill_header_bytes()
 		{
-			header h = new header();
+			header h;
 			// Keeps up to three header bytes per file type: slot 0 holds the offset from the
 			// sector start, slot 1 the expected byte. Headers beyond the third are ignored here.
 			for (int i = 0; i<Result.filetypes.Count;i++)
@@ -290,10 +290,9 @@ namespace WindowsApplication1
 		public void ScanFileType(byte filetype_index,ulong buffer_position)
 		{
 			file_found x = new file_found();
-			filetype f = new filetype();
-			header h = new header();
+			filetype f = (filetype)Result.filetypes[filetype_index];
+			header h;
 			bool correct = true;
-			f = (filetype)Result.filetypes[filetype_index];
 			if (f.header_counter > 2)
 			{
 				// Starts at list index 2 and checks every remaining header of this type, including

@@ -73,8 +73,8 @@ namespace WindowsApplication1
 			bool cancel = false;
 			DiskAccess.Open(ref SelectedDrive);
 			uint[] anz=new uint[types.Count];
-			file_found found=new file_found();
-			filetype typ=new filetype();
+			file_found found;
+			filetype typ;
 			uint r;
 			ulong s;
 			int t;
@@ -119,7 +119,7 @@ namespace WindowsApplication1
 
 					fs = File.Create(selectedpath + "\\" + labeltext);
 					r = 1;
-					s = 00;
+					s = 0;
 					// Copies found.size * 512 bytes starting at sector startposition. The loop
 					// also stops if a read returns zero bytes, which leaves the file short.
 					while ((r > 0) && s < (found.size * 512))
@@ -132,7 +132,7 @@ namespace WindowsApplication1
 							t = (int) r;
 						else
 							t = (int)((found.size * 512) -s);
-						fs.Write(buff, 00, t);
+						fs.Write(buff, 0, t);
 						s = s + r;
 						currentsize = currentsize + (uint)t;
 						// The bar runs from 0 to 500, matching progressBar1.Maximum. For example,
@@ -147,9 +147,8 @@ namespace WindowsApplication1
 					fs.Close();
 					if (typ.extension == "OLE2")
 					{
-						string newtype = null;
 						// Checks the file just written, selectedpath\name.
-						newtype = OfficeChecker.CheckOLEType(selectedpath + "\\" + labeltext);
+						string newtype = OfficeChecker.CheckOLEType(selectedpath + "\\" + labeltext);
 						if (newtype != "OLE2")
 						{
 							string targetdir = "Office - Unknown";
@@ -170,8 +169,7 @@ namespace WindowsApplication1
 
 					if (typ.extension == "ZIP")
 					{
-						string newtype = null;
-						newtype = OfficeChecker.CheckZip2(selectedpath + "\\" + labeltext);
+						string newtype = OfficeChecker.CheckZip2(selectedpath + "\\" + labeltext);
 						if (newtype != null)
 						{
 							string targetdir = "Office 2007 - Unknown";
