@@ -10,13 +10,11 @@ namespace ZIPTOOFFICE2007
         /// </summary>
         public string CheckZip(string path)
         {
-            string filetype = null;
-            return filetype;
+            return null;
         }
 
         public string CheckZip2(string path)
         {
-            string filetype = null;
             try
             {
                 using (Ionic.Zip.ZipFile zf = Ionic.Zip.ZipFile.Read(path))
@@ -33,7 +31,7 @@ namespace ZIPTOOFFICE2007
             }
             catch (Exception) { }
             // Null means the zip could not be read or no entry held a marker.
-            return filetype;
+            return null;
         }
 
         public string SetZipTrueSize(string path)
@@ -88,8 +86,6 @@ namespace ZIPTOOFFICE2007
         
         public string CheckOLEType(string filepath)
         {
-            //默认OLE2
-            string returnstr = "OLE2";
             //创建一个字节数组，数组长度为512
             byte[] header = new byte[512];
             //创建一个字节数组，数组长度为250000
@@ -140,7 +136,7 @@ namespace ZIPTOOFFICE2007
                     fs.Close();
             }
             // "OLE2" is returned when no known stream name is found or any step throws.
-            return returnstr;
+            return "OLE2";
         }
     }
 }
