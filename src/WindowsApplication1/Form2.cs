@@ -541,8 +541,8 @@ namespace WindowsApplication1
 		{
 			t1 = (d_offset-start_offset);
 			t2 = (end_offset-start_offset);
-			// The progress bar maximum is 500, so the fraction done is scaled to 0..500.
-			progressBar1.Value = (int)(500*((float)t1/(float)t2));
+			// The fraction done is scaled to the bar's 0..Maximum (500).
+			progressBar1.Value = (int)(progressBar1.Maximum*((float)t1/(float)t2));
 		}
 
 		public void Display_Statistics()

@@ -135,12 +135,12 @@ namespace WindowsApplication1
 						fs.Write(buff, 0, t);
 						s = s + r;
 						currentsize = currentsize + (uint)t;
-						// The bar runs from 0 to 500, matching progressBar1.Maximum. For example,
+						// The bar runs from 0 to progressBar1.Maximum, 500. For example,
 						// 300 of 1200 bytes gives 125. The clamp guards against currentsize
 						// passing totalsize.
-						prgbar_value =(int) ((500 * ((float)currentsize / (float)totalsize)));
-						if (prgbar_value > 500)
-							prgbar_value = 500;
+						prgbar_value =(int) ((progressBar1.Maximum * ((float)currentsize / (float)totalsize)));
+						if (prgbar_value > progressBar1.Maximum)
+							prgbar_value = progressBar1.Maximum;
 						progressBar1.Invoke(new prgbarinvoke(setprgbar));
 					}
 					fs.Flush();
